@@ -135,7 +135,8 @@ namespace IxdaTec.CodeGen.Win
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
-            Owner.Show();
+            //Mono 的 Application.Exit 先关闭并释放 Owner，此时 Owner 已为 null。
+            if (Owner != null) Owner.Show();
             base.OnClosing(e);
         }
 
