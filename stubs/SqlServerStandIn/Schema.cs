@@ -32,7 +32,7 @@ namespace SqlServerStandIn
     internal class Index
     {
         public string Name;
-        public bool Clustered, Unique, PrimaryKey;
+        public bool Clustered, Unique, PrimaryKey, UniqueKey;
         public List<string> Keys;
     }
 
@@ -202,7 +202,7 @@ namespace SqlServerStandIn
                 {
                     indexes.Rows.Add(new object[] { i.Name,
                         (i.Clustered ? "clustered" : "nonclustered") + (i.Unique ? ", unique" : "")
-                        + (i.PrimaryKey ? ", primary key" : "") + " located on PRIMARY",
+                        + (i.PrimaryKey ? ", primary key" : i.UniqueKey ? ", unique key" : "") + " located on PRIMARY",
                         string.Join(", ", i.Keys.ToArray()) });
                 }
                 sets.Add(indexes);
@@ -272,8 +272,10 @@ namespace SqlServerStandIn
                 {
                     AddKey(t, constraint, c.Name);
                 }
-                else if (Accept("FOREIGN") | Accept("KEY") | Is("REFERENCES"))
+                else if (Is("FOREIGN") || Is("REFERENCES"))
                 {
+                    Accept("FOREIGN");
+                    Accept("KEY");
                     AddReference(t, constraint, new List<string>(new string[] { c.Name }));
                 }
                 else if (Is("("))
@@ -354,6 +356,7 @@ namespace SqlServerStandIn
             Accept("KEY");
             Accept("UNIQUE");
             index.Unique = true;
+            index.UniqueKey = !index.PrimaryKey;
             index.Clustered = Accept("CLUSTERED") || (index.PrimaryKey && !Is("NONCLUSTERED"));
             Accept("NONCLUSTERED");
             index.Keys = column != null ? new List<string>(new string[] { column }) : NameList();
