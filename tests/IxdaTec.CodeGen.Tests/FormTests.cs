@@ -61,6 +61,8 @@ namespace IxdaTec.CodeGen.Tests
             main.Show();
             frmViewTableInfo view = Connect(main);
             Field<ToolStripMenuItem>(view, "tsddmItemGenCode").PerformClick();
+            // 同一窗口中再次生成，覆盖上一次的输出。
+            Field<ToolStripMenuItem>(view, "tsddmItemGenCode").PerformClick();
             Console.Write(Field<ToolStripStatusLabel>(view, "toolStripStatusLabel1").Text == "生成完成……" ? "done" : "unfinished");
             view.Close();
             main.Close();
@@ -92,6 +94,7 @@ namespace IxdaTec.CodeGen.Tests
             Assert.Equal("done", Run("mono", "IxdaTec.CodeGen.Tests.exe", folder));
             // 在 Linux 上窗体的 "UserCode\\" 是名为 UserCode\ 的文件夹，xbuild 会把路径中的 \ 当作分隔符。
             Directory.Move(output + "\\", output);
+            Assert.Equal(6, File.ReadAllText(Path.Combine(output, "测试系统.sln")).Split(new string[] { "EndProject" }, StringSplitOptions.None).Length - 1);
             Run("xbuild", "测试系统.sln", output);
             Assert.True(File.Exists(Path.Combine(output, "ConsoleUI/bin/Debug/IxdaTec.Test.ConsoleUI.exe")));
         }

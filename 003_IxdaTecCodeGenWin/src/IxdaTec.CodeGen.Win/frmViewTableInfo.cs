@@ -145,6 +145,10 @@ namespace IxdaTec.CodeGen.Win
         /// </summary>       
         private void tsddmItemGenCode_Click(object sender, EventArgs e)
         {
+            //每次生成都从空的项目列表和解决方案开始
+            project.Clear();
+            sfh = new SlnFileHelper();
+
             #region Model层
 
             toolStripStatusLabel1.Text = "生成Model层……";
