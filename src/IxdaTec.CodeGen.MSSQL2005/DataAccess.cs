@@ -16,12 +16,11 @@ namespace IxdaTec.CodeGen.MSSQL2005
         /// <summary>
         /// 获取当前数据库名。
         /// </summary>
-        public string TableName
+        public string DatabaseName
         {
             get 
             {
-                string databaseName = _connectionString.Split(new string[] { "database=" }, StringSplitOptions.RemoveEmptyEntries)[1].Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries)[0];
-                return databaseName;
+                return _connectionString.Split(new string[] { "database=" }, StringSplitOptions.RemoveEmptyEntries)[1].Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries)[0];
             }
         }
         /// <summary>
@@ -320,8 +319,7 @@ EXECUTE sp_helpindex @table_name;
         public string ChangeToCSharpType(string type, string isNullable)
         {
             string result = "string";
-            string flag = "";
-            flag = "?";
+            string flag = "?";
             switch (type.ToLower())
             {
                 case "int":

@@ -39,9 +39,9 @@ namespace IxdaTec.CodeGen.Tests
         }
 
         [Fact]
-        public void TableNameIsTheDatabaseOfTheConnectionString()
+        public void DatabaseNameIsTheDatabaseOfTheConnectionString()
         {
-            Assert.Equal("Shop", da.TableName);
+            Assert.Equal("Shop", da.DatabaseName);
         }
 
         [Fact]
