@@ -99,7 +99,7 @@ namespace IxdaTec.CodeGen.Common
                 code.Replace("{$namespace$}", NameSpace);
                 code.Replace("{$TableName$}", tName);
 
-                StringBuilder getStuff = new StringBuilder();
+                StringBuilder getFieldsValue = new StringBuilder();
                 StringBuilder insertFields = new StringBuilder();
                 StringBuilder insertFieldsParameters = new StringBuilder();
                 StringBuilder insertFieldsValue = new StringBuilder();
@@ -109,8 +109,8 @@ namespace IxdaTec.CodeGen.Common
                 DataTable dtThisTable = this.TableList[tName].Tables[1];
                 foreach (DataRow field in dtThisTable.Rows)
                 {
-                    string propertyType = field["数据类型"].ToString();
-                    string type = this.DataAccess.ChangeToCSharpType(propertyType, field["允许空值"].ToString());
+                    string dataType = field["数据类型"].ToString();
+                    string type = this.DataAccess.ChangeToCSharpType(dataType, field["允许空值"].ToString());
                     string fName = field["列名"].ToString();
                     //是否允许空
                     bool isNullable = field["允许空值"].ToString().Equals("1");
@@ -121,13 +121,13 @@ namespace IxdaTec.CodeGen.Common
                     string assertCode = (isNullable || isDefaultValue) ? @"if(info.{0} != null) " : "";
                     string getDataAssertCode = (isNullable) ? @"if(!DBNull.Value.Equals(dr[""{0}""])) " : "";
 
-                    getStuff.AppendFormat("            " + getDataAssertCode + @"info.{0} = ({1})dr[""{0}""];" + "\r\n",
+                    getFieldsValue.AppendFormat("            " + getDataAssertCode + @"info.{0} = ({1})dr[""{0}""];" + "\r\n",
                         fName, type.Replace("?", ""));
 
-                    bool isNeedGen = _excludeInsertFields[tName].IndexOf(fName.ToLower()) != -1 ||
+                    bool isExcluded = _excludeInsertFields[tName].IndexOf(fName.ToLower()) != -1 ||
                         ExcludeInsertFieldsWithAllTable.IndexOf(fName.ToLower()) != -1;
 
-                    if (!isNeedGen)
+                    if (!isExcluded)
                     {
                         insertFields.AppendFormat("[{0}],", fName);
                         {
@@ -145,10 +145,10 @@ namespace IxdaTec.CodeGen.Common
                         }
                     }
 
-                    isNeedGen = _excludeUpdateFields[tName].IndexOf(fName.ToLower()) != -1 ||
+                    isExcluded = _excludeUpdateFields[tName].IndexOf(fName.ToLower()) != -1 ||
                         ExcludeUpdateFieldsWithAllTable.IndexOf(fName.ToLower()) != -1;
 
-                    if (!isNeedGen)
+                    if (!isExcluded)
                     {
                         updateFields.AppendFormat("[{0}]=@{0},", fName);
                         if (!field["实际长度"].ToString().Equals("-1"))
@@ -169,7 +169,7 @@ namespace IxdaTec.CodeGen.Common
                 insertFieldsParameters = new StringBuilder("@" + insertFields.ToString()).Replace("[", "").Replace("]", "").Replace(",", ",@");
 
                 updateFields.Remove(updateFields.Length - 1, 1);
-                code.Replace("{$Get$}", getStuff.ToString());
+                code.Replace("{$Get$}", getFieldsValue.ToString());
                 code.Replace("{$InsertFields$}", insertFields.ToString());
                 code.Replace("{$InsertFieldsParameters$}", insertFieldsParameters.ToString());
                 code.Replace("{$InsertParametersValue$}", insertFieldsValue.ToString());
