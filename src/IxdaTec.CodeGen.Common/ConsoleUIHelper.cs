@@ -57,11 +57,10 @@ namespace IxdaTec.CodeGen.Common
             foreach (DataRow drTable in this.TablesNameInfo.Rows)
             {
                 string tName = drTable["name"].ToString();
-                string mName = tName;
                 StringBuilder code = new StringBuilder(codeTemplate);
                 code.Replace("{$namespace$}", NameSpace);
-                code.Replace("{$TableName$}", mName);
-                File.WriteAllText(Path.Combine(FileSavePath, mName + ".cs"), code.ToString(), Encoding.UTF8);
+                code.Replace("{$TableName$}", tName);
+                File.WriteAllText(Path.Combine(FileSavePath, tName + ".cs"), code.ToString(), Encoding.UTF8);
             }
             string config = @"<?xml version=""1.0"" encoding=""utf-8"" ?>
 <configuration>
