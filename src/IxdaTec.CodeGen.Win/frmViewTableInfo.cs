@@ -71,7 +71,7 @@ namespace IxdaTec.CodeGen.Win
         /// <summary>  
         /// 窗体加载：加载基础数据
         /// </summary>       
-        private void frmMain_Load(object sender, EventArgs e)
+        private void frmViewTableInfo_Load(object sender, EventArgs e)
         {
 
             LoadData();
