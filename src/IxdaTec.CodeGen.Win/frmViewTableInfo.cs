@@ -46,7 +46,7 @@ namespace IxdaTec.CodeGen.Win
             set { _connectionString = value; }
         }
 
-        public String pathTest = "UserCode\\";
+        public String fileSavePath = "UserCode\\";
         public String projectName = "测试系统";
         public String nameSpace = "IxdaTec.Test";
         public string templatePath = "System";
@@ -162,7 +162,7 @@ namespace IxdaTec.CodeGen.Win
                     File.ReadAllText(Path.Combine(Application.StartupPath, file)));
             }
 
-            ModelHelper modelFh = new ModelHelper(dtTables, tableList, da, projectName, nameSpace, pathTest);
+            ModelHelper modelFh = new ModelHelper(dtTables, tableList, da, projectName, nameSpace, fileSavePath);
             modelFh.ResetFielsList();
             modelFh.ExcludeFieldsWithAllTable.Add("id");
 
@@ -171,7 +171,7 @@ namespace IxdaTec.CodeGen.Win
             modelFh.GenCode(ref model, modelTemplate);
             project.Add("model", sfh.AddChildProject(modelFh.GenProjectFile()));
 
-            File.WriteAllText(Path.Combine(pathTest, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
+            File.WriteAllText(Path.Combine(fileSavePath, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
 
             #endregion
 
@@ -188,7 +188,7 @@ namespace IxdaTec.CodeGen.Win
                     File.ReadAllText(Path.Combine(Application.StartupPath, file)));
             }
 
-            IDALHelper idalFh = new IDALHelper(dtTables, tableList, da, projectName, nameSpace, pathTest);
+            IDALHelper idalFh = new IDALHelper(dtTables, tableList, da, projectName, nameSpace, fileSavePath);
 
             String idal = File.ReadAllText(idalModelPath);
             idalFh.GenCode(ref idal, idalTemplate);
@@ -197,7 +197,7 @@ namespace IxdaTec.CodeGen.Win
             idalFh.cfh.ReferenceList.Add("System.configuration");
             project.Add("idal", sfh.AddChildProject(idalFh.GenProjectFile()));
 
-            File.WriteAllText(Path.Combine(pathTest, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
+            File.WriteAllText(Path.Combine(fileSavePath, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
 
             #endregion
 
@@ -214,7 +214,7 @@ namespace IxdaTec.CodeGen.Win
                     File.ReadAllText(Path.Combine(Application.StartupPath, file)));
             }
 
-            DALFactoryHelper factoryFh = new DALFactoryHelper(dtTables, tableList, da, projectName, nameSpace, pathTest);
+            DALFactoryHelper factoryFh = new DALFactoryHelper(dtTables, tableList, da, projectName, nameSpace, fileSavePath);
 
             String factory = File.ReadAllText(factoryModelPath);
             factoryFh.GenCode(ref factory, factoryTemplate);
@@ -223,7 +223,7 @@ namespace IxdaTec.CodeGen.Win
             factoryFh.cfh.ReferenceList.Add("System.configuration");
             project.Add("dalfactory", sfh.AddChildProject(factoryFh.GenProjectFile()));
 
-            File.WriteAllText(Path.Combine(pathTest, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
+            File.WriteAllText(Path.Combine(fileSavePath, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
 
             #endregion
 
@@ -239,7 +239,7 @@ namespace IxdaTec.CodeGen.Win
                     File.ReadAllText(Path.Combine(Application.StartupPath, file)));
             }
 
-            MSSQLDALHelper dalFh = new MSSQLDALHelper(dtTables, tableList, da, projectName, nameSpace, pathTest);
+            MSSQLDALHelper dalFh = new MSSQLDALHelper(dtTables, tableList, da, projectName, nameSpace, fileSavePath);
             dalFh.ResetFielsList();
             dalFh.ExcludeInsertFieldsWithAllTable.Add("id");
             dalFh.ExcludeUpdateFieldsWithAllTable.Add("id");
@@ -251,7 +251,7 @@ namespace IxdaTec.CodeGen.Win
             dalFh.cfh.ReferenceList.Add("System.configuration");
             project.Add("mssqldal", sfh.AddChildProject(dalFh.GenProjectFile()));
 
-            File.WriteAllText(Path.Combine(pathTest, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
+            File.WriteAllText(Path.Combine(fileSavePath, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
 
             #endregion
 
@@ -268,7 +268,7 @@ namespace IxdaTec.CodeGen.Win
                     File.ReadAllText(Path.Combine(Application.StartupPath, file)));
             }
 
-            BLLHelper bllFh = new BLLHelper(dtTables, tableList, da, projectName, nameSpace, pathTest);
+            BLLHelper bllFh = new BLLHelper(dtTables, tableList, da, projectName, nameSpace, fileSavePath);
 
             String bll = File.ReadAllText(bllModelPath);
             bllFh.GenCode(ref bll, bllTemplate);
@@ -278,7 +278,7 @@ namespace IxdaTec.CodeGen.Win
             bllFh.cfh.ReferenceList.Add("System.configuration");
             project.Add("bll", sfh.AddChildProject(bllFh.GenProjectFile()));
 
-            File.WriteAllText(Path.Combine(pathTest, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
+            File.WriteAllText(Path.Combine(fileSavePath, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
 
             #endregion
 
@@ -295,7 +295,7 @@ namespace IxdaTec.CodeGen.Win
                     File.ReadAllText(Path.Combine(Application.StartupPath, file)));
             }
 
-            ConsoleUIHelper consoleUIFh = new ConsoleUIHelper(dtTables, tableList, da, projectName, nameSpace, pathTest);
+            ConsoleUIHelper consoleUIFh = new ConsoleUIHelper(dtTables, tableList, da, projectName, nameSpace, fileSavePath);
             consoleUIFh.ConnectionString = this.ConnectionString;
 
             String consoleUI = File.ReadAllText(consoleUIModelPath);
@@ -309,7 +309,7 @@ namespace IxdaTec.CodeGen.Win
 
             project.Add("consoleui", sfh.AddChildProject(consoleUIFh.GenProjectFile()));
 
-            File.WriteAllText(Path.Combine(pathTest, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
+            File.WriteAllText(Path.Combine(fileSavePath, projectName + ".sln"), sfh.GetFileContent(), Encoding.UTF8);
 
             #endregion
 
